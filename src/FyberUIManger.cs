@@ -1,5 +1,4 @@
 using System;
-using PathLevelMapDataDef;
 using JALMEDEX;
 using UnityEngine;
 using UnityEngine.Advertisements;

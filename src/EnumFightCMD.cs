@@ -1,0 +1,7 @@
+/// <summary>
+/// Command carried by EventFightInfo.
+/// </summary>
+public enum EnumFightCMD
+{
+    PlayEggAnimation,
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Which setting UpdateUILanguageEvent reports as changed.
+/// </summary>
+public enum OpenCloseSettign
+{
+    Sound,
+    Music,
+    UILanguage,
+}
