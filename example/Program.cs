@@ -112,7 +112,7 @@ public static class Program
         if (!go.activeSelf) return;
         var sb = new StringBuilder(new string(' ', depth * 2) + go.name);
         Vector3 p = go.transform.localPosition;
-        if (p != Vector3.zero) sb.AppendFormat(" @({0:0.#}, {1:0.#})", p.x, p.y);
+        if (p.x != 0f || p.y != 0f) sb.AppendFormat(" @({0:0.#}, {1:0.#})", p.x, p.y);
         foreach (Component c in go.GetComponents<Component>())
         {
             if (c is Behaviour b && !b.enabled) sb.AppendFormat(" ({0} off)", c.GetType().Name);
@@ -120,6 +120,9 @@ public static class Program
             if (c is InputField field) sb.AppendFormat(" \"{0}\"", field.text);
             if (c is Image image) sb.AppendFormat(" [{0}]{1}", image.sprite == null ? "" : image.sprite.name, Tint(image.color));
             if (c is SpriteRenderer sr) sb.AppendFormat(" [{0}]", sr.sprite == null ? "" : sr.sprite.name);
+            if (c is Canvas cv && cv.overrideSorting) sb.AppendFormat(" order={0}", cv.sortingOrder);
+            if (c is Renderer r && r.sortingOrder != 0) sb.AppendFormat(" order={0}", r.sortingOrder);
+            if (c is Dropdown dd) sb.AppendFormat(" value={0}", dd.value);
             if (c is Animator a) sb.AppendFormat(" <{0}>", a.CurrentState);
             if (c is SkeletonAnimation s) sb.AppendFormat(" <{0}>", s.AnimationName);
             if (c is PlayableDirector d) sb.AppendFormat(" <played {0}>", d.plays);

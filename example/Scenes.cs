@@ -89,7 +89,19 @@ public static partial class Scenes
     {
         switch (name)
         {
+            case "UISetting": return BuildUISetting();
+            case "Effect": return Add<SpriteRenderer>(Go("Effect"), r => r.sprite = Sprite("effect")).gameObject;
+            case "Role_1": case "Role_2": case "Role_3": case "Role_4": case "Role_5": case "Role_6": return BuildRole(name);
             default: throw new ArgumentException("no prefab " + name);
         }
+    }
+
+    /// <summary>A role: its skeleton and PlayAnimRabbit.</summary>
+    private static GameObject BuildRole(string name)
+    {
+        GameObject role = Go(name);
+        Add<Spine.Unity.SkeletonAnimation>(role);
+        Add<PlayAnimRabbit>(role);
+        return role;
     }
 }

@@ -62,6 +62,7 @@ public class Panel_Level01 : MonoBehaviour
 
         SetHavePaiHangBang();
 
+        if (PlayerPrefs.GetInt("FirstGame", 0) == 0) m_Pys.SetActive(true);
     }
 
     /// <summary>

@@ -44,6 +44,27 @@ public static class Game
         return output.ToString();
     }
 
+    /// <summary>What the last command that starts with the prefix printed, up to the next command.</summary>
+    public static string Of(this string output, string command)
+    {
+        string[] lines = output.Split('\n');
+        int start = Array.FindLastIndex(lines, l => l == "> " + command || l.StartsWith("> " + command + " "));
+        if (start < 0) return "";
+        int end = Array.FindIndex(lines, start + 1, l => l.StartsWith("> "));
+        return string.Join("\n", lines, start + 1, (end < 0 ? lines.Length : end) - start - 1);
+    }
+
+    /// <summary>The line of the last show that names the object.</summary>
+    public static string Line(this string output, string name)
+    {
+        foreach (string line in output.Of("show").Split('\n'))
+        {
+            string trimmed = line.TrimStart();
+            if (trimmed == name || trimmed.StartsWith(name + " ")) return trimmed;
+        }
+        return null;
+    }
+
     /// <summary>What the run printed after the last line that contains the marker.</summary>
     public static string After(this string output, string marker)
     {

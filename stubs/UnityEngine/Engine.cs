@@ -50,26 +50,23 @@ namespace UnityEngine
         public static void LoadNow(string name)
         {
             pendingScene = null;
+            if (!builders.ContainsKey(name)) { Debug.Log("Scene '" + name + "' couldn't be loaded: it is not in the build"); return; }
             foreach (GameObject go in Roots) if (!go.keep) DestroyNow(go);
-            if (!builders.ContainsKey(name)) throw new ArgumentException("no scene named " + name);
             loading = true;
             try { builders[name](); }
             finally { loading = false; }
             foreach (GameObject go in scene.ToList()) if (!go.destroyed && go.activeInHierarchy) AwakeObject(go);
             ActiveScene = name;
             SceneLoaded?.Invoke(name);
+            StartPass();
         }
 
         /// <summary>Runs one frame: Starts, Updates, due invokes, coroutines, then destroys and a pending scene load.</summary>
         public static void Frame()
         {
             frame++;
-            List<Component> comps = scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.ToList()).ToList();
-            foreach (Component c in comps)
-            {
-                if (Runs(c) && !c.started) { c.started = true; Send(c, "Start"); }
-            }
-            foreach (Component c in comps)
+            StartPass();
+            foreach (Component c in Live())
             {
                 if (Runs(c) && c.started) Send(c, "Update");
             }
@@ -90,6 +87,16 @@ namespace UnityEngine
             }
             Input.EndFrame();
             if (pendingScene != null) LoadNow(pendingScene);
+        }
+
+        private static List<Component> Live() { return scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.ToList()).ToList(); }
+
+        private static void StartPass()
+        {
+            foreach (Component c in Live())
+            {
+                if (Runs(c) && !c.started) { c.started = true; Send(c, "Start"); }
+            }
         }
 
         private static bool Runs(Component c)
