@@ -15,6 +15,8 @@ public static partial class Scenes
         Resources.Prefabs = Prefab;
         Engine.RegisterScene(Launch, BuildLaunch);
         Engine.RegisterScene("Level_01", BuildLevel01);
+        Engine.RegisterScene("Level_SelectLevel", BuildSelectLevel);
+        Engine.RegisterScene("Level_Shop", BuildShop);
     }
 
     private static void BuildLaunch()
