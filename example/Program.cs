@@ -113,6 +113,7 @@ public static class Program
         var sb = new StringBuilder(new string(' ', depth * 2) + go.name);
         Vector3 p = go.transform.localPosition;
         if (p.x != 0f || p.y != 0f) sb.AppendFormat(" @({0:0.#}, {1:0.#})", p.x, p.y);
+        if (go.transform.localEulerAngles.z != 0f) sb.AppendFormat(" rot={0:0}", go.transform.localEulerAngles.z);
         foreach (Component c in go.GetComponents<Component>())
         {
             if (c is Behaviour b && !b.enabled) sb.AppendFormat(" ({0} off)", c.GetType().Name);
@@ -123,8 +124,8 @@ public static class Program
             if (c is Canvas cv && cv.overrideSorting) sb.AppendFormat(" order={0}", cv.sortingOrder);
             if (c is Renderer r && r.sortingOrder != 0) sb.AppendFormat(" order={0}", r.sortingOrder);
             if (c is Dropdown dd) sb.AppendFormat(" value={0}", dd.value);
-            if (c is Animator a) sb.AppendFormat(" <{0}>", a.CurrentState);
-            if (c is SkeletonAnimation s) sb.AppendFormat(" <{0}>", s.AnimationName);
+            if (c is Animator a && a.CurrentState != null) sb.AppendFormat(" <{0}>", a.CurrentState);
+            if (c is SkeletonAnimation s && s.AnimationName != null) sb.AppendFormat(" <{0}>", s.AnimationName);
             if (c is PlayableDirector d) sb.AppendFormat(" <played {0}>", d.plays);
         }
         Console.WriteLine(sb);

@@ -17,6 +17,7 @@ public static partial class Scenes
         Engine.RegisterScene("Level_01", BuildLevel01);
         Engine.RegisterScene("Level_SelectLevel", BuildSelectLevel);
         Engine.RegisterScene("Level_Shop", BuildShop);
+        Engine.RegisterScene("MainScene", BuildMainScene);
     }
 
     private static void BuildLaunch()
@@ -70,9 +71,12 @@ public static partial class Scenes
         AudioSource sound = Add<AudioSource>(voice);
         string[] clips = { "DiJi", "DaoJiShi", "HuoBi", "DaCuoOrDianCuo", "DaDui", "Lose", "Win", "Move", "DaoDaMuDi", "TpVoice" };
         Add<VoiceContorller>(voice, v => v.ClipLst = Array.ConvertAll(clips, c => new AudioClip { name = c }));
-        AudioSource music = Add<AudioSource>(Go("Music"), m => m.clip = new AudioClip { name = "BgMusic" });
+        music = Add<AudioSource>(Go("Music"), m => m.clip = new AudioClip { name = "BgMusic" });
         Add<HandleSystemCommonEvent>(Go("HandleSystemCommonEvent"), h => { h.AudioSourceSound = sound; h.AudioSourceMusic = music; });
     }
+
+    /// <summary>The scene's background music source (Common makes it).</summary>
+    private static AudioSource music;
 
     private static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 
@@ -92,6 +96,8 @@ public static partial class Scenes
         switch (name)
         {
             case "UISetting": return BuildUISetting();
+            case "Map": return BuildMap();
+            case "RewardCoin": return BuildRewardCoin();
             case "Effect": return Add<SpriteRenderer>(Go("Effect"), r => r.sprite = Sprite("effect")).gameObject;
             case "Role_1": case "Role_2": case "Role_3": case "Role_4": case "Role_5": case "Role_6": return BuildRole(name);
             default: throw new ArgumentException("no prefab " + name);
@@ -103,7 +109,7 @@ public static partial class Scenes
     {
         GameObject role = Go(name);
         Add<Spine.Unity.SkeletonAnimation>(role);
-        Add<PlayAnimRabbit>(role);
+        Add<PlayAnimRabbit>(role, r => r.attackAnimation2 = "DaiJi");
         return role;
     }
 }

@@ -46,14 +46,14 @@ public class ChangeLanguage : MonoBehaviour
     }
     public void SetLange(GameLanguage lan)
     {
-        // Column 0 of each GameTextLst is Chinese and column 1 is English.
+        // Column 0 of each GameTextLst is English and column 1 is Chinese.
         if (gameLanguage == GameLanguage.Chinese)
         {
-            index = 0;
+            index = 1;
         }
         else
         {
-            index = 1;
+            index = 0;
         }
     }
     public void LoadText(int id)

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Loader;
 using Xunit;
@@ -54,10 +55,17 @@ public static class Game
         return string.Join("\n", lines, start + 1, (end < 0 ? lines.Length : end) - start - 1);
     }
 
-    /// <summary>The line of the last show that names the object.</summary>
+    /// <summary>What each show printed, in order.</summary>
+    public static string[] Shows(this string output)
+    {
+        return output.Split("\n> show\n").Skip(1).Select(b => b.Split("\n> ")[0]).ToArray();
+    }
+
+    /// <summary>The line that names the object: in the last show of a run's output, or in one show's screen.</summary>
     public static string Line(this string output, string name)
     {
-        foreach (string line in output.Of("show").Split('\n'))
+        string screen = output.Contains("\n> show") ? output.Of("show") : output;
+        foreach (string line in screen.Split('\n'))
         {
             string trimmed = line.TrimStart();
             if (trimmed == name || trimmed.StartsWith(name + " ")) return trimmed;
