@@ -15,6 +15,7 @@ public static partial class Scenes
         GameObject[] themeList = Enumerable.Range(1, 4).Select(i => Add<SpriteRenderer>(Go("Theme_" + i, themes), r => r.sprite = Sprite("theme" + i + "_anim")).gameObject).ToArray();
         Add<FyberUIManger>(Go("FyberUIManger"), f => f.m_bgMusic = music);
         Add<FyberBanner>(Go("FyberBanner"));
+        Add<GooglePlayTest>(Go("GooglePlayTest"), g => g.m_BoardId = "best_level");
 
         GameObject canvas = Go("Canvas");
         canvas.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);

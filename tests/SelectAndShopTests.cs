@@ -112,6 +112,16 @@ public class SelectAndShopTests
     }
 
     [Fact]
+    public void TheGamePlaysWithTheRoleInUse()
+    {
+        var commands = Shop;
+        for (int i = 0; i < 10; i++) commands = Then(commands, "key F5");
+        string output = Game.Run(Then(commands, "drag RoleWindow -200 0", "tap Btn_Buy", "tap Btn_Buy", "tap Btn_Back", "tap Btn_Start", "tap cell_1", "wait 1.2", "show"));
+        Assert.Equal("Role_2 @(-250, 250) rot=270", output.Line("Role_2"));
+        Assert.Null(output.Line("Role_1"));
+    }
+
+    [Fact]
     public void F5AddsACoinAndTheShopCountFollowsAndTheRoleListScrollIsLogged()
     {
         string output = Game.Run(Then(Shop, "key F5", "show", "drag ScrollView 0 -100"));
