@@ -17,6 +17,14 @@ public static partial class Scenes
         Add<LocalLanugeSet>(Go("LocalLanugeSet"));
         Add<GooglePlayTest>(Go("GooglePlayTest"), g => g.m_BoardId = "best_level");
         Add<QuitGame>(Go("QuitGame"));
+        FyberUIManger fyber = Add<FyberUIManger>(Go("FyberUIManger"), f => f.m_bgMusic = music);
+        Add<FyberBanner>(Go("FyberBanner"));
+        GameObject ios = Go("PlayIOSAD");
+        Add<PlayIOSAD>(ios, p =>
+        {
+            p.mLogTxt = Label("IosLog", ios);
+            p.ADServerUrl = Environment.GetEnvironmentVariable("AD_SERVER_URL") ?? "http://127.0.0.1:8800";
+        });
 
         GameObject canvas = Go("Canvas");
         Add<CanvasSetOrder>(canvas, c => c.order = 1);
@@ -49,6 +57,8 @@ public static partial class Scenes
         Panel_Ys privacy = Add<Panel_Ys>(ys);
         Label("PrivacyText", ys, "Privacy notice");
         Button("Btn_Ok", ys, privacy.OnClick_OK);
+        Button("Btn_AdBack", panel, fyber.BackButtonOnOnClick);
+        Button("Btn_AdTestSuite", panel, fyber.ShowMediationTestSuiteButtoncOnClick);
         Add<Panel_Level01>(panel, p =>
         {
             p.m_Logo = logo;

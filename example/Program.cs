@@ -117,7 +117,7 @@ public static class Program
         foreach (Component c in go.GetComponents<Component>())
         {
             if (c is Behaviour b && !b.enabled) sb.AppendFormat(" ({0} off)", c.GetType().Name);
-            if (c is Text text) sb.AppendFormat(" \"{0}\"", text.text);
+            if (c is Text text) sb.AppendFormat(" \"{0}\"", text.text.TrimEnd().Replace("\n", " | "));
             if (c is InputField field) sb.AppendFormat(" \"{0}\"", field.text);
             if (c is Image image) sb.AppendFormat(" [{0}]{1}", image.sprite == null ? "" : image.sprite.name, Tint(image.color));
             if (c is SpriteRenderer sr) sb.AppendFormat(" [{0}]", sr.sprite == null ? "" : sr.sprite.name);

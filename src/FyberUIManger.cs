@@ -38,7 +38,7 @@ public class FyberUIManger : MonoBehaviour {
         m_bgMusic.enabled = false;
     }
 
-    void ShowMediationTestSuiteButtoncOnClick()
+    public void ShowMediationTestSuiteButtoncOnClick()
     {
         Heyzap.HeyzapAds.ShowMediationTestSuite();
     }
@@ -102,7 +102,7 @@ public class FyberUIManger : MonoBehaviour {
         Heyzap.HZBannerAd.Destroy();
     }
 
-    void BackButtonOnOnClick()
+    public void BackButtonOnOnClick()
     {
         // If Heyzap handles the back press, the app stays open.
         if (Heyzap.HeyzapAds.OnBackPressed())

@@ -48,7 +48,7 @@ public class PlayIOSAD : MonoBehaviour
 
     void Start()
     {
-
+        StartCoroutine(SendUrl());
     }
 
     public string ADServerUrl = "http://203.0.113.10:8800";

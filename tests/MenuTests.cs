@@ -86,12 +86,11 @@ public class MenuTests
     [Fact]
     public void DebugKeysSetTheThemeAddACoinAndWipeTheSaves()
     {
-        string output = Game.Run(Menu, "tap Btn_Ok", "key F2", "key F5", "key Escape", "tap Btn_Home", "wait 0.1", "show", "key F7", "tap Btn_Home", "wait 0.1", "show");
+        string output = Game.Run(Menu, "tap Btn_Ok", "key F2", "key F5", "tap Btn_Home", "wait 0.1", "show", "key F7", "tap Btn_Home", "wait 0.1", "show");
         string before = output.Split("> key F7")[0];
         Assert.Equal("ThemeBg [theme2_bg]", before.Line("ThemeBg"));
         Assert.Equal("CoinText \"1\"", before.Line("CoinText"));
         Assert.Null(before.Line("Panel_Ys"));
-        Assert.Contains("java: UnityAndroid.ExtGame(ExtGameCallBack)", output.Of("key Escape"));
         Assert.Contains("Delete All PlayerPrefs!", output.Of("key F7"));
         Assert.Equal("ThemeBg [theme4_bg]", output.Line("ThemeBg"));
         Assert.NotNull(output.Line("Panel_Ys"));

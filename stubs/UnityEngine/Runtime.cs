@@ -77,7 +77,15 @@ namespace UnityEngine
 
     public static class SystemInfo
     {
-        public static string deviceModel { get { return Environment.MachineName; } }
+        /// <summary>The machine's model where it reports one, else its system.</summary>
+        public static string deviceModel
+        {
+            get
+            {
+                const string dmi = "/sys/class/dmi/id/product_name";
+                return System.IO.File.Exists(dmi) ? System.IO.File.ReadAllText(dmi).Trim() : System.Runtime.InteropServices.RuntimeInformation.OSDescription;
+            }
+        }
     }
 
     /// <summary>An orthographic camera of size 5: the screen's height spans 10 world units.</summary>
