@@ -157,4 +157,14 @@ public class GameTests
         Assert.Contains("sound: Move", output.Split("> tap Box_1")[^1]);
         Assert.Null(shows[1].Line("Hint [hint] <Idle>"));
     }
+
+    [Fact]
+    public void WithNoStoredHintsLeftTheHintDoesNothing()
+    {
+        string output = Game.Run(Then(Replay, "tap Hint", "wait 1.6", "tap Hint", "wait 1.6", "tap Hint", "wait 1.6", "tap Box_1", "tap Box_2", "tap Box_8", "wait 3",
+            "tap Btn_Retry", "wait 1.2", "tap Btn_StartGame", "wait 4.5", "tap Hint", "show"));
+        Assert.Equal("TiShiText \"0\"", output.Line("TiShiText"));
+        Assert.DoesNotContain("<Tishi>", output.Of("show"));
+        Assert.Contains("sound: Move", output.Split("> tap Box_1").Last());
+    }
 }

@@ -128,4 +128,12 @@ public class SelectAndShopTests
         Assert.Equal("GoldRMBCount \"1\"", output.Line("GoldRMBCount"));
         Assert.Contains("> (0.0, -600.0)", output.Of("drag ScrollView"));
     }
+
+    [Fact]
+    public void InChineseTheShopPutsTheUnlockLevelFirstAndShowsChineseButtonText()
+    {
+        string output = Game.Run("wait 0.2", "tap Btn_Setting", "tap Btn_Language", "tap Btn_Close", "tap Btn_Shop", "show");
+        Assert.Equal("StateText \"15 关解锁\"", output.Line("StateText"));
+        Assert.Equal("BuyText \"使用中\"", output.Line("BuyText"));
+    }
 }
