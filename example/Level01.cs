@@ -39,8 +39,8 @@ public static partial class Scenes
         GameObject setting = Go("UI_Setting", panel);
         GameObject effect = Go("MainPageEffect", panel);
         Add<SpriteRenderer>(effect, r => r.sprite = Sprite("main_page_effect"));
-        GameObject have = MenuButton("Btn_Rank", panel, AppConfig.Button_7_OpenRank).gameObject;
-        GameObject not = Picture("Rank_None", panel).gameObject;
+        GameObject have = MenuButton("PaiHangBnagHave", panel, AppConfig.Button_7_OpenRank).gameObject;
+        GameObject not = Picture("PaiHangBnagNot", panel).gameObject;
         MenuButton("Btn_Start", panel, AppConfig.Button_1_StartGame, 1);
         MenuButton("Btn_Setting", panel, AppConfig.Button_2_GameSetting, 2);
         MenuButton("Btn_Shop", panel, AppConfig.Button_3_Shop, 6);

@@ -92,9 +92,9 @@ public class AdsTests
     [Fact]
     public void SignInRunsAtTheMenuAndTheLeaderboardShowsTheBestScore()
     {
-        string output = Game.Run(Then(Tutorial, "tap Btn_Home", "tap Btn_Rank"));
+        string output = Game.Run(Then(Tutorial, "tap Btn_Home", "tap PaiHangBnagHave"));
         Assert.Contains("Authenticating success : ", output.Of("wait 0.2"));
-        Assert.Contains("leaderboard best_level: 1", output.Of("tap Btn_Rank"));
+        Assert.Contains("leaderboard best_level: 1", output.Of("tap PaiHangBnagHave"));
     }
 
     [Fact]

@@ -12,8 +12,8 @@ public class MenuTests
         string first = Game.Run(Menu, "show");
         Assert.Equal("Logo [logo_en]", first.Line("Logo"));
         Assert.Equal("CoinText \"0\"", first.Line("CoinText"));
-        Assert.NotNull(first.Line("Btn_Rank"));
-        Assert.Null(first.Line("Rank_None"));
+        Assert.NotNull(first.Line("PaiHangBnagHave"));
+        Assert.Null(first.Line("PaiHangBnagNot"));
         Assert.Equal("ThemeBg [theme4_bg]", first.Line("ThemeBg"));
         Assert.Equal("ThemeOverlay [theme4_overlay]", first.Line("ThemeOverlay"));
         Assert.Equal("Btn_Start_Label \"Start\"", first.Line("Btn_Start_Label"));
@@ -43,14 +43,14 @@ public class MenuTests
     public void MenuButtonsOpenAndClosePanelsAndStorePages()
     {
         string output = Game.Run(Menu, "tap Btn_Setting", "tap Btn_Setting", "show", "tap Btn_Close", "wait 0.1", "show",
-            "tap Btn_OtherGame", "show", "tap Btn_Eggs", "tap Btn_Cream", "tap Btn_CloseOurGame", "show", "tap Btn_Rank", "tap Btn_AdForShop",
+            "tap Btn_OtherGame", "show", "tap Btn_Eggs", "tap Btn_Cream", "tap Btn_CloseOurGame", "show", "tap PaiHangBnagHave", "tap Btn_AdForShop",
             "call Btn_Shop UI_ImageButtonItem.Btn_OnDown", "show");
         Assert.Equal(2, output.Split("> tap Btn_Close")[0].Of("show").Split('\n').Count(l => l.Trim() == "UISetting"));
         Assert.Null(output.Split("> tap Btn_OtherGame")[0].Line("UISetting"));
         Assert.Contains("scene Level_01", output.Of("tap Btn_Close"));
         Assert.Contains("open url: https://play.google.com/store/apps/details?id=com.example.moreeggs", output.Of("tap Btn_Eggs"));
         Assert.Contains("open url: https://play.google.com/store/apps/details?id=com.example.colorcream", output.Of("tap Btn_Cream"));
-        Assert.Contains("leaderboard best_level", output.Of("tap Btn_Rank"));
+        Assert.Contains("leaderboard best_level", output.Of("tap PaiHangBnagHave"));
         Assert.Contains("open ad", output.Of("tap Btn_AdForShop"));
         Assert.Null(output.Line("OurGame"));
         Assert.Equal("Btn_Shop [Btn_Shop] RGBA(0.50, 0.50, 0.50, 1.00)", output.Line("Btn_Shop"));
