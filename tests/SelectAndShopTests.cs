@@ -1,12 +1,11 @@
 using System.Linq;
 using Xunit;
+using static GameTests;
 
 public class SelectAndShopTests
 {
     private static readonly string[] Select = { "wait 0.2", "tap Btn_Start" };
     private static readonly string[] Shop = { "wait 0.2", "tap Btn_Shop" };
-
-    private static string[] Then(string[] start, params string[] more) { return start.Concat(more).ToArray(); }
 
     [Fact]
     public void LevelSelectOpensUpToOnePastTheBestOnTwoPages()

@@ -105,15 +105,15 @@ namespace UnityEngine
         }
 
         /// <summary>Calls a message by name (private ones too) and prints what it throws, as Unity does.</summary>
-        public static void Send(Component c, string message, params object[] args)
+        public static void Send(Component c, string message)
         {
             MethodInfo m = Find(c.GetType(), message);
             if (m == null) return;
-            try { m.Invoke(c, args); }
+            try { m.Invoke(c, null); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
         }
 
-        public static MethodInfo Find(Type type, string name)
+        private static MethodInfo Find(Type type, string name)
         {
             string key = type.FullName + "." + name;
             if (methods.TryGetValue(key, out MethodInfo found)) return found;

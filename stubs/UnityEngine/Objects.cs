@@ -152,7 +152,6 @@ namespace UnityEngine
 
         public Transform parent { get { return parentField; } set { SetParent(value, true); } }
         public Transform root { get { return parentField == null ? this : parentField.root; } }
-        public int childCount { get { return children.Count; } }
 
         public Vector3 lossyScale
         {
@@ -201,7 +200,6 @@ namespace UnityEngine
             if (!before && gameObject.activeInHierarchy) Engine.Activated(gameObject);
         }
 
-        public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
     }
 

@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     public static class Debug
     {
-        public static void Log(object message) { Console.WriteLine(message is bool b ? (b ? "True" : "False") : message?.ToString() ?? "Null"); }
+        public static void Log(object message) { Console.WriteLine(message?.ToString() ?? "Null"); }
         public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
         public static void LogWarningFormat(string format, params object[] args) { Log(string.Format(format, args)); }
         public static void LogException(Exception e)
@@ -27,7 +27,7 @@ namespace UnityEngine
         public static float deltaTime { get { return 1f / FramesPerSecond; } }
     }
 
-    public enum KeyCode { None, Space, Escape, F1, F2, F3, F4, F5, F6, F7 }
+    public enum KeyCode { None, Space, Escape, F1, F2, F3, F4, F5, F7 }
 
     public static class Input
     {
@@ -52,7 +52,7 @@ namespace UnityEngine
         public static void DeleteAll() { values.Clear(); }
     }
 
-    public enum SystemLanguage { Chinese, ChineseSimplified, ChineseTraditional, English, Unknown }
+    public enum SystemLanguage { Chinese, ChineseSimplified, English, Unknown }
 
     public static class Application
     {
@@ -63,7 +63,7 @@ namespace UnityEngine
             get
             {
                 CultureInfo c = CultureInfo.CurrentUICulture;
-                if (c.TwoLetterISOLanguageName == "zh") return c.Name.Contains("Hant") || c.Name.EndsWith("TW") ? SystemLanguage.ChineseTraditional : SystemLanguage.ChineseSimplified;
+                if (c.TwoLetterISOLanguageName == "zh") return SystemLanguage.ChineseSimplified;
                 return c.TwoLetterISOLanguageName == "en" ? SystemLanguage.English : SystemLanguage.Unknown;
             }
         }
