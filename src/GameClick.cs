@@ -299,9 +299,9 @@ public class GameClick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         {
             VoiceContorller.Instence.PlayDiJi();
         }
-        // Hints are refused while paused, which also blocks a second hint while the first is still
-        // showing, since this sets IsPause.
-        if (!m_GameContorller.IsPause && TiShiCount > 0)
+        // Hints are refused once the round is over and while paused, which also blocks a second
+        // hint while the first is still showing, since this sets IsPause.
+        if (!IsGameOver && !m_GameContorller.IsPause && TiShiCount > 0)
         {
             TiShiCount--;
             PlayerAccountDB.DownHint(1);
@@ -530,6 +530,7 @@ public class GameClick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         IsLose = false;
         OverCount = 0;
         HintCount = 0;
+        ZhiYinCount = 0;
         TiShiCount = PlayerAccountDB.HintCount;
         TiShiText.text = TiShiCount.ToString();
         HintObj.SetActive(true);

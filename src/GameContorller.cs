@@ -428,6 +428,7 @@ public class GameContorller : MonoBehaviour
         {
             if (i < CurrentIndex + count)
             { 
+                if (i != StationIndex && i != SpecialIndex)
                 {
                     AllBoxLst[NeedgpLstId[i]].SetActive(true);
                     AllPathImageLst[NeedgpLstId[i]].sprite = StartSetTheme.TiShiImage;

@@ -21,7 +21,7 @@ public class GooglePlayManager
     /// </summary>
     public void Authenticating(Action<bool, string> callback)
     {
-        PlayGamesPlatform.Instance.Authenticate((success, error) =>
+        PlayGamesPlatform.Instance.Authenticate(delegate (bool success, string error)
         {
             callback(success, success ? PlayGamesPlatform.Instance.localUser.userName : error);
         });
@@ -34,7 +34,10 @@ public class GooglePlayManager
 
     public void PostScore(int score, string boardId)
     {
-        PlayGamesPlatform.Activate().ReportScore(score, boardId, success => DebugText("PostScore " + score + " : " + success));
+        PlayGamesPlatform.Activate().ReportScore(score, boardId, delegate (bool success)
+        {
+            DebugText("PostScore " + score + " : " + success);
+        });
     }
 
     public void DebugText(string msg)

@@ -153,8 +153,10 @@ public class HandleSystemCommonEvent : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.F5))
         {
             PlayerAccountDB.AddCoin(1);
-            // Throws if no Panel_Shop instance exists.
-            Panel_Shop.Instance.RefreshGoldRMB();
+            if (Panel_Shop.Instance != null)
+            {
+                Panel_Shop.Instance.RefreshGoldRMB();
+            }
         }
 
         //删除所有存档数据

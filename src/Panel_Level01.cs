@@ -62,7 +62,10 @@ public class Panel_Level01 : MonoBehaviour
 
         SetHavePaiHangBang();
 
-        if (PlayerPrefs.GetInt("FirstGame", 0) == 0) m_Pys.SetActive(true);
+        if (PlayerPrefs.GetInt("FirstGame", 0) == 0)
+        {
+            m_Pys.SetActive(true);
+        }
     }
 
     /// <summary>

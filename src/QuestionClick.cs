@@ -14,9 +14,10 @@ public class QuestionClick : MonoBehaviour
     {
         
         VoiceContorller.Instence.PlayDiJi();
-        // The flag allows one answer per question; a wrong answer turns it off here.
+        // The flag allows one answer per question; any answer turns it off here.
         if (GameContorller.Instence.IsAnswerQuestion)
         {
+            GameContorller.Instence.IsAnswerQuestion = false;
             if (QuestionSet.Instence.IsTrueOrFasle(GetComponent<GameSetBoxId>().Id))
             {
                 VoiceContorller.Instence.PlayDaDui();
@@ -25,8 +26,6 @@ public class QuestionClick : MonoBehaviour
             }
             else
             {
-                GameContorller.Instence.IsAnswerQuestion = false;
-
                 VoiceContorller.Instence.PlayDaCuoOrDianCuo();
                 GameClick.Instence.IsLose = true;
                 GameClick.Instence.Cast();

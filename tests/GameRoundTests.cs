@@ -19,8 +19,9 @@ public class GameRoundTests
         string first = RunSeeded(3, Question);
         Assert.Equal("QuestionSet <DaTi1+>", first.Line("QuestionSet"));
         Assert.Contains("Box_20 @(-50, -50) [theme4_special]\n            Path [theme4_lid] <GaiZi>", first.Of("show"));
-        string output = RunSeeded(3, Then(Question, "tap " + RightAnswer(first), "show"));
-        Assert.Contains("sound: DaDui", output.After("> tap Answer_"));
+        string output = RunSeeded(3, Then(Question, "tap " + RightAnswer(first), "show", "tap " + RightAnswer(first)));
+        Assert.Contains("sound: DaDui", output.Split("> tap Answer_")[1]);
+        Assert.DoesNotContain("sound: Move", output.Of("tap " + RightAnswer(first)));
         Assert.Equal("QuestionSet <DaTi1->", output.Line("QuestionSet"));
         Assert.Contains("Box_19 @(-150, -50) [theme4_cell]\n            Path [theme4_hint] <Tishi>", output.Of("show"));
         Assert.Contains("Box_1 @(-150, 250) [theme4_cell]\n            Path [theme4_hint] <Tishi>", output.Of("show"));

@@ -58,7 +58,8 @@ public class GameTests
     [Fact]
     public void TheTutorialStepsThroughItsPointersAndIsNotShownAgain()
     {
-        string[] shows = Game.Run("wait 0.2", "tap Btn_Start", "tap cell_1", "wait 4", "show", "tap Btn_ZhiYinNext", "show", "tap Btn_ZhiYinNext", "tap Btn_ZhiYinNext", "show").Shows();
+        string[] shows = Game.Run("wait 0.2", "tap Btn_Start", "tap cell_1", "wait 4", "show", "tap Btn_ZhiYinNext", "show", "tap Btn_ZhiYinNext", "tap Btn_ZhiYinNext", "show",
+            "tap Btn_StartGame", "wait 4.5", "tap Box_7", "wait 2.1", "tap Btn_Retry", "wait 4", "tap Btn_ZhiYinNext", "tap Btn_ZhiYinNext", "tap Btn_ZhiYinNext", "show").Shows();
         Assert.Equal("Tutorial <zhiyin0>", shows[0].Line("Tutorial"));
         Assert.NotNull(shows[0].Line("ZhiYin_0 [pointer0]"));
         Assert.Equal(3, shows[0].Split('\n').Count(l => l.Trim() == "Path [theme4_path] <FirstShow>"));
@@ -67,6 +68,8 @@ public class GameTests
         Assert.Equal("Tutorial <zhiyin3>", shows[2].Line("Tutorial"));
         Assert.DoesNotContain("Path [", shows[2]);
         Assert.NotNull(shows[2].Line("Btn_StartGame"));
+        Assert.Equal("Tutorial <zhiyin3>", shows[3].Line("Tutorial"));
+        Assert.NotNull(shows[3].Line("Btn_StartGame"));
 
         string done = Game.Run(Then(Tutorial, "show", "tap Btn_Home", "tap Btn_Start", "tap cell_2", "wait 4", "show"));
         Assert.NotNull(done.Shows()[0].Line("WinPage"));
@@ -156,11 +159,19 @@ public class GameTests
         Assert.Contains("暂停", output.Split("> tap Box_1")[^2]);
         Assert.Contains("sound: Move", output.Split("> tap Box_1")[^1]);
         Assert.Null(shows[1].Line("Hint [hint] <Idle>"));
+
+        string[] question = Game.Run(Level(10, "tap Btn_StartGame", "wait 4.5", "tap Box_7", "tap Box_13", "tap Box_14", "tap Hint", "show", "wait 1.6", "show")).Shows();
+        Assert.Contains("Box_19 @(-150, -50) [theme4_cell]\n            Path [theme4_hint] <Tishi>", question[0]);
+        Assert.All(question, screen => Assert.Contains("Box_20 @(-50, -50) [theme4_special]\n            Path [theme4_lid] <GaiZi>", screen));
     }
 
     [Fact]
-    public void WithNoStoredHintsLeftTheHintDoesNothing()
+    public void WithNoStoredHintsLeftOrAfterTheRoundTheHintDoesNothing()
     {
+        string over = Game.Run(Then(Replay, "tap Box_7", "tap Hint", "show"));
+        Assert.Equal("TiShiText \"3\"", over.Line("TiShiText"));
+        Assert.DoesNotContain("<Tishi>", over.Of("show"));
+
         string output = Game.Run(Then(Replay, "tap Hint", "wait 1.6", "tap Hint", "wait 1.6", "tap Hint", "wait 1.6", "tap Box_1", "tap Box_2", "tap Box_8", "wait 3",
             "tap Btn_Retry", "wait 1.2", "tap Btn_StartGame", "wait 4.5", "tap Hint", "show"));
         Assert.Equal("TiShiText \"0\"", output.Line("TiShiText"));

@@ -90,6 +90,7 @@ public class MenuTests
         string before = output.Split("> key F7")[0];
         Assert.Equal("ThemeBg [theme2_bg]", before.Line("ThemeBg"));
         Assert.Equal("CoinText \"1\"", before.Line("CoinText"));
+        Assert.Equal("", output.Of("key F5"));
         Assert.Null(before.Line("Panel_Ys"));
         Assert.Contains("Delete All PlayerPrefs!", output.Of("key F7"));
         Assert.Equal("ThemeBg [theme4_bg]", output.Line("ThemeBg"));

@@ -11,7 +11,7 @@ namespace UnityEngine
     public class AndroidJavaObject
     {
         private readonly string className;
-        public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+        public AndroidJavaObject(string className) { this.className = className; }
 
         public void Call(string methodName, params object[] args)
         {

@@ -20,7 +20,6 @@ namespace UnityEngine
         private static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
         private static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
-        public static string ActiveScene { get; private set; }
         public static Action<string> SceneLoaded;
         public static bool QuitRequested { get; internal set; }
         internal static int frame;
@@ -56,7 +55,6 @@ namespace UnityEngine
             try { builders[name](); }
             finally { loading = false; }
             foreach (GameObject go in scene.ToList()) if (!go.destroyed && go.activeInHierarchy) AwakeObject(go);
-            ActiveScene = name;
             SceneLoaded?.Invoke(name);
             StartPass();
         }

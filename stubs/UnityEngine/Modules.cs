@@ -6,7 +6,7 @@ using System.Net.Http;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public static class SceneManager
     {
@@ -73,7 +73,7 @@ namespace UnityEngine.Timeline
 
 namespace UnityEngine.Advertisements
 {
-    public enum ShowResult { Failed, Skipped, Finished }
+    public enum ShowResult { Failed, Finished }
 }
 
 namespace UnityEngine.SocialPlatforms
@@ -81,6 +81,5 @@ namespace UnityEngine.SocialPlatforms
     public interface ILocalUser
     {
         string userName { get; }
-        bool authenticated { get; }
     }
 }

@@ -23,7 +23,6 @@ namespace UnityEngine
             return ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
-        public static implicit operator bool(Object o) { return Alive(o); }
 
         public override string ToString() { return name; }
 
@@ -53,14 +52,13 @@ namespace UnityEngine
         internal bool asset;
         public string tag = "Untagged";
 
-        public GameObject(string name) : this(name, true) { }
-        internal GameObject(string name, bool inScene)
+        public GameObject(string name)
         {
             this.name = name;
             var t = new RectTransform();
             t.gameObject = this;
             components.Add(t);
-            if (inScene && !Engine.buildingAssets) Engine.Register(this); else asset = true;
+            if (!Engine.buildingAssets) Engine.Register(this); else asset = true;
         }
 
         public Transform transform { get { return (Transform)components[0]; } }
@@ -117,7 +115,6 @@ namespace UnityEngine
 
         public Transform transform { get { return gameObject.transform; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
         /// <summary>Called on a copy made by Instantiate, after its references are remapped.</summary>
@@ -150,7 +147,7 @@ namespace UnityEngine
         public Vector3 localScale = Vector3.one;
         public Vector3 localEulerAngles;
 
-        public Transform parent { get { return parentField; } set { SetParent(value, true); } }
+        public Transform parent { get { return parentField; } }
         public Transform root { get { return parentField == null ? this : parentField.root; } }
 
         public Vector3 lossyScale

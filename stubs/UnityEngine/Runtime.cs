@@ -27,7 +27,7 @@ namespace UnityEngine
         public static float deltaTime { get { return 1f / FramesPerSecond; } }
     }
 
-    public enum KeyCode { None, Space, Escape, F1, F2, F3, F4, F5, F7 }
+    public enum KeyCode { Space, Escape, F1, F2, F3, F4, F5, F7 }
 
     public static class Input
     {
@@ -133,15 +133,13 @@ namespace UnityEngine
         public int sortingOrder;
     }
 
-    public class YieldInstruction { }
-
-    public class WaitForSeconds : YieldInstruction
+    public class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         public bool isDone { get; internal set; }
     }
