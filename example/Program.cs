@@ -39,8 +39,7 @@ public static class Program
             if (line == "quit") break;
             string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             int frames = 1;
-            try { frames = Execute(words); }
-            catch (Exception e) { Debug.LogException(e is TargetInvocationException t ? t.InnerException : e); }
+            Catch(() => frames = Execute(words));
             for (int i = 0; i < frames && !Engine.QuitRequested; i++) Engine.Frame();
         }
         Engine.Shutdown();
@@ -137,16 +136,21 @@ public static class Program
     /// <summary>A touch: pointer down, pointer up, then the object's Button.onClick.</summary>
     private static void Tap(GameObject go)
     {
-        var data = new PointerEventData { pointerPressRaycast = new RaycastResult { gameObject = go }, pointerCurrentRaycast = new RaycastResult { gameObject = go } };
+        PointerEventData data = PointerOn(go);
         Raise<IPointerDownHandler>(go, h => h.OnPointerDown(data));
         Raise<IPointerUpHandler>(go, h => h.OnPointerUp(data));
         Button button = go.GetComponent<Button>();
         if (button != null && button.enabled) Catch(() => button.onClick.Invoke());
     }
 
+    private static PointerEventData PointerOn(GameObject go)
+    {
+        return new PointerEventData { pointerPressRaycast = new RaycastResult { gameObject = go }, pointerCurrentRaycast = new RaycastResult { gameObject = go } };
+    }
+
     private static void Drag(GameObject go, float dx, float dy)
     {
-        var data = new PointerEventData { pointerPressRaycast = new RaycastResult { gameObject = go }, pointerCurrentRaycast = new RaycastResult { gameObject = go } };
+        PointerEventData data = PointerOn(go);
         Raise<IBeginDragHandler>(go, h => h.OnBeginDrag(data));
         for (int i = 0; i < 5; i++)
         {

@@ -24,20 +24,18 @@ namespace UnityEngine.UI
         public string text = "";
     }
 
-    public class Selectable : MonoBehaviour { }
-
-    public class Button : Selectable
+    public class Button : MonoBehaviour
     {
         public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
     }
 
-    public class Dropdown : Selectable
+    public class Dropdown : MonoBehaviour
     {
         public int value;
     }
 
-    public class Scrollbar : Selectable { }
+    public class Scrollbar : MonoBehaviour { }
 
     /// <summary>A drag moves the content; the velocity follows the drag, and onValueChanged reports each move.</summary>
     public class ScrollRect : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
