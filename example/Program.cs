@@ -145,7 +145,7 @@ public static class Program
 
     private static PointerEventData PointerOn(GameObject go)
     {
-        return new PointerEventData { pointerPressRaycast = new RaycastResult { gameObject = go }, pointerCurrentRaycast = new RaycastResult { gameObject = go } };
+        return new PointerEventData { pointerPressRaycast = new RaycastResult { gameObject = go } };
     }
 
     private static void Drag(GameObject go, float dx, float dy)

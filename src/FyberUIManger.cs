@@ -162,10 +162,8 @@ public class FyberUIManger : MonoBehaviour {
 
             if (adState.Equals("hide"))
             {
+                // The result states below report the outcome, so hiding sends nothing.
                 print("隐藏广告，准备触发结算页面");
-                
-                SendCommonEvent.Instance.SendEvent_AD(ShowResult.Finished);
-                print("结算页面方法以触发");
 
             }
 
@@ -194,11 +192,11 @@ public class FyberUIManger : MonoBehaviour {
 
 
 
-            // An incomplete result is also reported as Finished.
+            // An incomplete result earns no reward.
             if (adState.Equals("incentivized_result_incomplete"))
             {
                 print("隐藏广告2，准备触发结算页面");
-                SendCommonEvent.Instance.SendEvent_AD(ShowResult.Finished);
+                SendCommonEvent.Instance.SendEvent_AD(ShowResult.Failed);
                 print("结算页面方法以触发");
             }
 

@@ -858,7 +858,8 @@ public class GameContorller : MonoBehaviour
             else
             {
                 int randnum = Random.Range(0, 10);
-                if (randnum > 3)
+                // Level 7 introduces the teleport, so it always has one.
+                if (randnum > 3 || CurrentLevel == 7)
                 {
                     HaveTp = true;
                     TpStartAndEndPoint();

@@ -11,7 +11,7 @@ public class HandleSystemCommonEvent : MonoBehaviour
 
     void Start()
     {
-        // Registers two listeners, but OnDestroy removes only the UI listener.
+        // Registers two listeners, which OnDestroy removes.
         SystemCommonEvent.Instance.GameUIEvent.AddListener(OnEvent_Click);
         SystemCommonEvent.Instance.UpdateUILanguageEvent.AddListener(OnLanguageEvent_Click);
 
@@ -25,6 +25,7 @@ public class HandleSystemCommonEvent : MonoBehaviour
     private void OnDestroy()
     {
         SystemCommonEvent.Instance.GameUIEvent.RemoveListener(OnEvent_Click);     
+        SystemCommonEvent.Instance.UpdateUILanguageEvent.RemoveListener(OnLanguageEvent_Click);
     }
 
 

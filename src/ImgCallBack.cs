@@ -17,8 +17,11 @@ public class ImgCallBack : AndroidJavaProxy
     public void FullAdvEventIsSuccess(int type, bool isSuccess)
     {
         Debug.Log("全屏回调 callback onSuccess----------: " + type);
-        
-        JALMEDEX.PPXSDKManager.Instance.ShowBannerAds();
+        // The banner is asked for once, when the full-screen ad has closed or failed.
+        if (type == 5 || type < 0)
+        {
+            JALMEDEX.PPXSDKManager.Instance.ShowBannerAds();
+        }
     }
 
     /// <summary>

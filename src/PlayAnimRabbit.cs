@@ -54,8 +54,7 @@ public class PlayAnimRabbit : MonoBehaviour
         if (spineAnimationState != null)
         {
             spineAnimationState.SetAnimation(0, attackAnimation3, false);
-            // Each call adds one more Complete handler and none is ever removed, so the handler
-            // can run more than once per clip.
+            // The handler removes itself when it runs.
             spineAnimationState.Complete += On_CompleteClick;
         }
     }
@@ -95,7 +94,11 @@ public class PlayAnimRabbit : MonoBehaviour
     private void On_CompleteClick(Spine.TrackEntry trackEntry)
     {
         // Clearing track 0 after a one-shot clip leaves no animation on the track until the next
-        // Play call.
-        spineAnimationState.ClearTrack(0);
+        // Play call; a looping clip (Play_Move, Play_Idle) that replaced the one-shot keeps playing.
+        spineAnimationState.Complete -= On_CompleteClick;
+        if (!trackEntry.Loop)
+        {
+            spineAnimationState.ClearTrack(0);
+        }
     }
 }

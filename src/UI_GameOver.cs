@@ -373,7 +373,7 @@ public class UI_GameOver : MonoBehaviour
         }
         else
         {
-            ShareDirc = "I only passed the Level " + CurrentLevel + "in just"+ BestTime + "s in the game, welcome friends to challenge me!";
+            ShareDirc = "I only passed the Level " + CurrentLevel + " in just "+ BestTime + "s in the game, welcome friends to challenge me!";
             Title = "PathPursuit";
         }
         

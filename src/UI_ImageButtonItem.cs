@@ -46,13 +46,12 @@ public class UI_ImageButtonItem : MonoBehaviour {
 		SendCommonEvent.Instance.Send_GameUIEvent(info);
 
 		if(CurrentImg!=null){
-			// 255 clamps to 1, so this restores plain white, not ColorOnUp.
-			CurrentImg.color=new Color(255,255,255,255);
+			CurrentImg.color=ColorOnUp;
 		}
 		for(int i=0;i<SubImgList.Count;i++){
 			Image item=SubImgList[i];
 			if(item!=null){
-				item.color=new Color(255,255,255,255);
+				item.color=ColorOnUp;
 			}
 		}
 	}

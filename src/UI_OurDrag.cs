@@ -57,8 +57,8 @@ public class UI_OurDrag : MonoBehaviour,IDragHandler, IBeginDragHandler
     public void OnBeginDrag(PointerEventData eventData)
     {
 
-        // The drag start is recorded only when it begins on ThemeBg.
-        if (eventData.pointerCurrentRaycast.gameObject.name.Equals("ThemeBg"))
+        // The drag start is recorded only when the press was on ThemeBg, the same test as OnDrag.
+        if (eventData.pointerPressRaycast.gameObject.name.Equals("ThemeBg"))
         {
             MouseStartPst = Input.mousePosition;
         }

@@ -55,8 +55,8 @@ public class GameRoundTests
     [Fact]
     public void TheTeleportJumpsThePlayerAheadWithBothEffects()
     {
-        string output = RunSeeded(1, Level(7, "tap Btn_StartGame", "wait 4.5", "tap Box_34", "tap Box_33", "tap Box_27", "tap Box_21", "wait 0.5", "tap Box_15",
-            "wait 0.5", "show", "tap Box_9", "wait 4", "show", "tap Box_0"));
+        string[] toTheTeleport = Level(7, "tap Btn_StartGame", "wait 4.5", "tap Box_34", "tap Box_33", "tap Box_27", "tap Box_21", "wait 0.5", "tap Box_15", "wait 0.5");
+        string output = RunSeeded(1, Then(toTheTeleport, "show", "tap Box_9", "wait 4", "show", "tap Box_0"));
         string[] shows = output.Shows();
         Assert.Equal("Role_1 @(50, 50) <ChuanSong>", shows[0].Line("Role_1"));
         Assert.Equal("TpStartEffect @(50, 50) <TpStart>", shows[0].Line("TpStartEffect"));
@@ -65,6 +65,8 @@ public class GameRoundTests
         Assert.Equal("Role_1 @(-150, 250)", shows[1].Line("Role_1"));
         Assert.Equal("TpEndEffect @(-150, 250) <TpEnd>", shows[1].Line("TpEndEffect"));
         Assert.Contains("sound: Move", output.Of("tap Box_0"));
+        // Level 7 has its teleport even when the random roll (seed 2) would give none.
+        Assert.Contains("sound: TpVoice", RunSeeded(2, toTheTeleport));
     }
 
     [Fact]

@@ -5,7 +5,8 @@ public class LaunchTests
     [Fact]
     public void LaunchStartsTheJavaSideAndLoadsTheMenuAfterATenthOfASecond()
     {
-        string output = Game.Run("show", "wait 0.1", "show", "android PrivacyCallBack iKnow", "android ImgCallBack FullAdvEventIsSuccess 4 true");
+        string output = Game.Run("show", "wait 0.1", "show", "android PrivacyCallBack iKnow", "android ImgCallBack FullAdvEventIsSuccess 4 true",
+            "android ImgCallBack FullAdvEventIsSuccess 5 true");
         Assert.Contains("java: Unity1Android.initPer()", output);
         Assert.Contains("java: UnityAndroid.initSdk()", output);
         Assert.Contains("java: Unity1Android.Privacy_Dialog(PrivacyCallBack)", output);
@@ -15,6 +16,7 @@ public class LaunchTests
         Assert.Contains("scene Level_01", output.After("> wait 0.1"));
         Assert.Contains("PPXSDKManager", output.After("> show"));
         Assert.Contains("DEV---", output.After("> android PrivacyCallBack"));
-        Assert.Contains("java: Unity1Android.init({\"AdId\":\"YOUR_BANNER_AD_ID\"", output.After("> android ImgCallBack"));
+        Assert.DoesNotContain("YOUR_BANNER_AD_ID", output.Of("android ImgCallBack FullAdvEventIsSuccess 4 true"));
+        Assert.Contains("java: Unity1Android.init({\"AdId\":\"YOUR_BANNER_AD_ID\"", output.Of("android ImgCallBack FullAdvEventIsSuccess 5 true"));
     }
 }

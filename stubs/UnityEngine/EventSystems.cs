@@ -10,7 +10,6 @@ namespace UnityEngine.EventSystems
     public class PointerEventData
     {
         public RaycastResult pointerPressRaycast;
-        public RaycastResult pointerCurrentRaycast;
     }
 
     public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
