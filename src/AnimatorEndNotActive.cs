@@ -12,8 +12,6 @@ public class AnimatorEndNotActive : StateMachineBehaviour
     /// </summary>
     override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
-        float temp = stateInfo.length;
-        float length = stateInfo.normalizedTime;
         PathAnimatorCancenlParse par = animator.GetComponent<PathAnimatorCancenlParse>();
         par.ShowPath_2();
         animator.gameObject.SetActive(false);

@@ -58,7 +58,6 @@ public class ChangeLanguage : MonoBehaviour
     }
     public void LoadText(int id)
     {
-        GameTextDataTableInfo info = null;
         if (m_GameTextDataTable != null)
         {
             List<GameTextDataTableInfo> dataList = m_GameTextDataTable.TextDataTable;
@@ -67,9 +66,7 @@ public class ChangeLanguage : MonoBehaviour
             // table has rows, in the same order.
             for (int i = 0; i < dataList.Count; i++)
             {
-                GameTextDataTableInfo data_info = dataList[i];
-                info = data_info;
-                ChangeTextLst[i].text = info.GameTextLst[id];
+                ChangeTextLst[i].text = dataList[i].GameTextLst[id];
 
             }
         }
@@ -81,7 +78,6 @@ public class ChangeLanguage : MonoBehaviour
     /// <param name="level"></param>
     public void LoadLevel(int level)
     {
-        GameLevelDataTableInfo info = null;
         if (m_GameLevelDataTable != null)
         {
             List<GameLevelDataTableInfo> dataList = m_GameLevelDataTable.LevelDataTable;
@@ -92,9 +88,7 @@ public class ChangeLanguage : MonoBehaviour
                 // is called.
                 if (dataList[i].GameLevel == level)
                 {
-                    GameLevelDataTableInfo data_info = dataList[i];
-                    info = data_info;
-                    GameContorller.Instence.SetPathId(info);
+                    GameContorller.Instence.SetPathId(dataList[i]);
                 }
 
             }

@@ -48,9 +48,7 @@ public class LoadGameConfigDB : MonoBehaviour
 
     public List<ShopBuyRoleInfo> GetShopRoleAll()
     {
-        var Back = m_GameUIDataTable.ShopRoleList;
-
-        return Back;
+        return m_GameUIDataTable.ShopRoleList;
     }
 
     /// <summary>
@@ -61,19 +59,18 @@ public class LoadGameConfigDB : MonoBehaviour
     {
         ShopBuyRoleInfo Back = new ShopBuyRoleInfo();
 
-        List<ShopBuyRoleInfo> Array = m_GameUIDataTable.ShopRoleList;
+        List<ShopBuyRoleInfo> roleList = m_GameUIDataTable.ShopRoleList;
 
         // Null entries in the list are skipped; the first matching ID wins on duplicates.
-        for (int i = 0; i < Array.Count; i++)
+        for (int i = 0; i < roleList.Count; i++)
         {
-            ShopBuyRoleInfo a = Array[i];
+            ShopBuyRoleInfo role = roleList[i];
 
-            if (a != null)
+            if (role != null)
             {
-                if (a.ID == id)
+                if (role.ID == id)
                 {
-                    Back = a;
-                    return Back;
+                    return role;
                 }
             }
         }
@@ -91,14 +88,13 @@ public class LoadGameConfigDB : MonoBehaviour
 
         for (int i = 0; i < m_GameUIDataTable.ThemeList.Count; i++)
         {
-            ThemeInfo a = m_GameUIDataTable.ThemeList[i];
+            ThemeInfo theme = m_GameUIDataTable.ThemeList[i];
 
-            if (a != null)
+            if (theme != null)
             {
-                if (a.ID == id)
+                if (theme.ID == id)
                 {
-                    Back = a;
-                    return Back;
+                    return theme;
                 }
             }
         }
@@ -120,13 +116,11 @@ public class LoadGameConfigDB : MonoBehaviour
         // Unlike the shop lookups, entries are not null-checked, so a null row throws here.
         for (int i = 0; i < m_ChangeLanguage.TextDataTable.Count; i++)
         {
-            GameTextDataTableInfo a = m_ChangeLanguage.TextDataTable[i];
+            GameTextDataTableInfo text = m_ChangeLanguage.TextDataTable[i];
 
-            if (a.GameTextGUID == id)
+            if (text.GameTextGUID == id)
             {
-                Back = a;
-
-                return Back;
+                return text;
             }
         }
 
@@ -142,12 +136,11 @@ public class LoadGameConfigDB : MonoBehaviour
 
         for (int i = 0; i < m_GameElementTable.ElementDataTable.Count; i++)
         {
-            GameElementDataTableInfo a = m_GameElementTable.ElementDataTable[i];
+            GameElementDataTableInfo element = m_GameElementTable.ElementDataTable[i];
 
-            if (a.GameElementId == id)
+            if (element.GameElementId == id)
             {
-                Back = a;
-                return Back;
+                return element;
             }
         }
 
@@ -162,23 +155,18 @@ public class LoadGameConfigDB : MonoBehaviour
         // The level is recorded before lookup, even if no table row matches it.
         GameClick.Instence.SetCurrentLevel(level);
 
-        GameLevelDataTableInfo Find = null;
-
         if (this.m_GameLevelDataTable != null)
         {
-            List<GameLevelDataTableInfo> Info = m_GameLevelDataTable.LevelDataTable;
+            List<GameLevelDataTableInfo> dataList = m_GameLevelDataTable.LevelDataTable;
 
             // The loop does not stop at a match, so with duplicate GameLevel rows SetPathId runs
             // for each and the last one stands.
-            for (int i = 0; i < Info.Count; i++)
+            for (int i = 0; i < dataList.Count; i++)
             {
-                if (Info[i].GameLevel == level)
+                if (dataList[i].GameLevel == level)
                 {
-                    GameLevelDataTableInfo a = Info[i];
-                    Find = a;
-
                     //加载数据
-                    GameContorller.Instence.SetPathId(Find);
+                    GameContorller.Instence.SetPathId(dataList[i]);
                 }
             }
         }

@@ -138,17 +138,15 @@ public class Panel_Level01 : MonoBehaviour
         }
         else if (arg0.ButtonCMD == AppConfig.Button_2_GameSetting)
         {
-            // Prefab comes from the UI config; the theme lookup result is not used here.
+            // Prefab comes from the UI config.
             GameUIDataTable data = PlayerAccountDB.GetUIConfig();
 
-            ThemeInfo Info = PlayerAccountDB.GetThemeInfo();
-
-            GameObject a = GameObject.Instantiate(data.UISetting_Prefab);
+            GameObject settingPanel = GameObject.Instantiate(data.UISetting_Prefab);
 
             // worldPositionStays false keeps the prefab's own layout under m_UI_Setting.
-            a.transform.SetParent(m_UI_Setting, false);
+            settingPanel.transform.SetParent(m_UI_Setting, false);
 
-            m_UIGOList.Add(a);
+            m_UIGOList.Add(settingPanel);
 
             HideMainPageEffect();
         }

@@ -137,8 +137,6 @@ public class PlayIOSAD : MonoBehaviour
     /// </summary>
     public void PlayIOSAD_BannerAD(int bannerPosition)
     {
-        const string s = "{0} PlayIOSAD_BannerAD={1} Start..";
-        string value = string.Format(s, Time.time, bannerPosition);
         // The existing banner is always removed first, so there is at most one banner at a time.
         removeBannerAdView();
         if (CurrentStatus == 1)
@@ -169,8 +167,6 @@ public class PlayIOSAD : MonoBehaviour
     /// </summary>
     public void PlayIOSAD_InsertPageAD()
     {
-        const string s = "{0} PlayIOSAD_InsertPageAD Start..";
-        string value = string.Format(s, Time.time);
         // Nothing happens unless CurrentStatus is 1.
         if (CurrentStatus == 1)
         {

@@ -309,14 +309,12 @@ public class PlayerAccountDB
 
     public static ThemeInfo GetThemeInfo()
     {
-        ThemeInfo info = LoadGameConfigDB.Instance.GetThemeInfo(CurrentTheme);
-        return info;
+        return LoadGameConfigDB.Instance.GetThemeInfo(CurrentTheme);
     }
 
     public static ThemeInfo GetThemeInfoByID(int id)
     {
-        ThemeInfo info = LoadGameConfigDB.Instance.GetThemeInfo(id);
-        return info;
+        return LoadGameConfigDB.Instance.GetThemeInfo(id);
     }
 
     public static GameUIDataTable GetUIConfig()

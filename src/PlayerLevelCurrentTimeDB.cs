@@ -53,10 +53,10 @@ public class PlayerLevelCurrentTimeDB
             for (int i = 0; i < temp.Length; i++)
             {
                 string str = temp[i];
-                // TryParse writes 0 on failure, so the 10000 here never survives.
-                int id = 10000;
-                int.TryParse(str, out id);
-                timeList.Add(id);
+                // An entry that is not a number reads as 0.
+                int time;
+                int.TryParse(str, out time);
+                timeList.Add(time);
             }
         }
 
@@ -64,11 +64,11 @@ public class PlayerLevelCurrentTimeDB
         // which sets only levels 1 and 2.
         for (int i = 0; i < (timeList.Count - 1); i++)
         {
-            int id = timeList[i];
+            int time = timeList[i];
             // Values past the fortieth are dropped, which keeps the keys within 1 to 40.
             if (i < 40)
             {
-                dict[i + 1] = id;
+                dict[i + 1] = time;
             }
         }
         return dict;

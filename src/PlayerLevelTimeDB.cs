@@ -50,20 +50,20 @@ public class PlayerLevelTimeDB
             for (int i = 0; i < temp.Length; i++)
             {
                 string str = temp[i];
-                // TryParse writes 0 on failure, so the 10000 here never survives.
-                int id = 10000;
-                int.TryParse(str, out id);
-                timeList.Add(id);
+                // An entry that is not a number reads as 0.
+                int time;
+                int.TryParse(str, out time);
+                timeList.Add(time);
             }
         }
 
         // Count-1 drops the empty entry left by the trailing comma.
         for (int i = 0; i < (timeList.Count - 1); i++)
         {
-            int id = timeList[i];
+            int time = timeList[i];
             if (i < 40)
             {
-                dict[i + 1] = id;
+                dict[i + 1] = time;
             }
         }
         return dict;

@@ -10,8 +10,7 @@ public class SendCommonEvent
 
     public void SendEvent_GameLog(string log)
     {
-        SystemCommonEventParameterInfo GameLog1 = new SystemCommonEventParameterInfo { GameLog = log };
-        SystemCommonEvent.Instance.UEvent_GameLog.Invoke(GameLog1);
+        SystemCommonEvent.Instance.UEvent_GameLog.Invoke(new SystemCommonEventParameterInfo { GameLog = log });
     }
 
     public void Send_UpdateUILanguageEvent(OpenCloseSettign cmd)

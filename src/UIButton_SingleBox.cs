@@ -14,14 +14,10 @@ public class UIButton_SingleBox : MonoBehaviour {
 	public float btnSoundPosLeft=-48;
 
 
-	Color Color_gray=Color.gray;
-
 	public Color Color_Open=Color.green;
 	public Color Color_Close=Color.gray;
 	// Use this for initialization
 	void Start () {
-		// This overwrite of Color_gray is never read again in the code shown.
-		Color_gray=btnSoundBG.color;
 		if(ID==1){
 			if(PlayerAccountDB.SettingSound==0){
 				btnSoundState=false;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Text;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -105,8 +104,6 @@ public class UI_GameOver : MonoBehaviour
     public Transform AllCoinTransform;
 
     public Text LogText;
-
-    private StringBuilder LogList = new StringBuilder();
 
     void Awake()
     {
