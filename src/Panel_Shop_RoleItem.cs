@@ -27,13 +27,13 @@ public class Panel_Shop_RoleItem : MonoBehaviour
 
         for (int i = 0; i < Images.Length; i++)
         {
-            Image a = Images[i];
+            Image image = Images[i];
 
-            if (a != null)
+            if (image != null)
             {
-                if (a.name.Contains("lock"))
+                if (image.name.Contains("lock"))
                 {
-                    m_Lock = a;
+                    m_Lock = image;
                 }
             }
         }

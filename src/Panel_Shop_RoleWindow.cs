@@ -27,7 +27,7 @@ public class Panel_Shop_RoleWindow : MonoBehaviour,IBeginDragHandler, IDragHandl
 	/// </summary>
 	private int CurrentCenterID=1;//RoleID
 	private int CurrentCenterIDLast=1;
-	private StringBuilder s=new StringBuilder();
+	private StringBuilder animKey=new StringBuilder();
 
 	public Button m_BtnBuy;
 	public Button m_BtnDefaultBig;
@@ -282,12 +282,12 @@ public class Panel_Shop_RoleWindow : MonoBehaviour,IBeginDragHandler, IDragHandl
 		}
 		// Key joins old and new IDs as digits, e.g. 1 then 2 gives "12". IDs of 10 or more make
 		// ambiguous keys such as "110".
-		s=new StringBuilder();
-		s.Append(CurrentCenterIDLast);
-		s.Append(CurrentCenterID);
+		animKey=new StringBuilder();
+		animKey.Append(CurrentCenterIDLast);
+		animKey.Append(CurrentCenterID);
 		CurrentCenterIDLast=CurrentCenterID;
 		if(PlayableDirectorBO.Instance!=null){
-			PlayableDirectorBO.Instance.PlayShopRoleList(m_IsRightToLeft,s.ToString(),CurrentCenterID);
+			PlayableDirectorBO.Instance.PlayShopRoleList(m_IsRightToLeft,animKey.ToString(),CurrentCenterID);
 		}
 		RefreshStateBuyBtn();
 	}
