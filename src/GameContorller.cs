@@ -502,7 +502,7 @@ public class GameContorller : MonoBehaviour
             {
                 if(agl2<0f)
                 {
-                    agl2-=5f;;
+                    agl2-=5f;
                 }else
                 {
                     agl2+=5f;
@@ -572,7 +572,7 @@ public class GameContorller : MonoBehaviour
                 {
                     VoiceContorller.Instence.PlayTpVoice();
 
-                    TpStartEffect.gameObject.SetActive(true);
+                    TpStartEffect.SetActive(true);
                     TpStartEffect.transform.SetParent(BoxBgPrasent);
                     TpStartEffect.transform.localPosition = AllBoxBgList[NeedgpLstId[CurrentIndex - 1]].transform.localPosition;
                     TpStartEffect.transform.localScale = Vector3.one;
@@ -725,7 +725,7 @@ public class GameContorller : MonoBehaviour
         m_Player.transform.SetParent(BoxBgPrasent);
         m_Player.transform.localPosition = AllBoxBgList[NeedgpLstId[CurrentIndex-1]].transform.localPosition;
         
-        TpEndEffect.gameObject.SetActive(true);
+        TpEndEffect.SetActive(true);
         TpEndEffect.transform.SetParent(BoxBgPrasent);
         TpEndEffect.transform.localPosition = AllBoxBgList[NeedgpLstId[CurrentIndex - 1]].transform.localPosition;
         TpEndEffect.transform.localScale = Vector3.one;

@@ -35,7 +35,7 @@ public class Panel_GameSettings : MonoBehaviour
         }
 
 		// Feedback panel always starts hidden; FkPan must be assigned or Start throws.
-		FkPan.gameObject.SetActive(false);
+		FkPan.SetActive(false);
 
     }
 
@@ -110,12 +110,12 @@ public class Panel_GameSettings : MonoBehaviour
 
 	public void OnClick_Fk()
 	{
-		FkPan.gameObject.SetActive (true);
+		FkPan.SetActive (true);
 	}
 
 	public void OnClick_EFk()
 	{
-		FkPan.gameObject.SetActive (false);
+		FkPan.SetActive (false);
 	}
 
     private AndroidJavaObject m_java;
