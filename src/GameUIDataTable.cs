@@ -102,8 +102,7 @@ public class ShopBuyRoleInfo
 {
 
     /// <summary>
-    /// A role sold in the shop, identified by ID. Price defaults to 200, the same value as
-    /// AppConfig.BuyRolePrice.
+    /// A role sold in the shop, identified by ID. Price defaults to AppConfig.BuyRolePrice.
     /// </summary>
     [Tooltip("Role Prefab")]
     public GameObject RolePrefab;
@@ -111,5 +110,5 @@ public class ShopBuyRoleInfo
     public int ID = 1;
 
     [Tooltip("价钱")]
-    public int Price = 200;
+    public int Price = AppConfig.BuyRolePrice;
 }

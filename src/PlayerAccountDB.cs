@@ -493,8 +493,7 @@ public class PlayerAccountDB
     {
         get
         {
-            int id = PlayerPrefs.GetInt("CurrentUseRoleID", 1);
-            return id;
+            return PlayerPrefs.GetInt("CurrentUseRoleID", AppConfig.DefaultGiftRoleID);
         }
     }
 
